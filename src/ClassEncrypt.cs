@@ -16,12 +16,12 @@ namespace KMeter
         public static string DecryptString(string sourceString, string password)
         {
             byte[] source = Convert.FromBase64String(sourceString);
-            if (source.Length == 0) throw new CryptographicException("ライセンスキーが空です");
 
             byte[] keyIv = Rfc2898DeriveBytes.Pbkdf2(password, salt, 10000, HashAlgorithmName.SHA256, 48);
             using (Aes aes = Aes.Create())
             {
                 aes.Key = keyIv[..32];
+                // 空の暗号文もパディング不正として例外になる
                 byte[] plain = aes.DecryptCbc(source, keyIv[32..]);
                 return new UTF8Encoding(false, true).GetString(plain);
             }
